@@ -1,8 +1,6 @@
 using System.Resources;
 using System.Web.UI;
 using Telerik.Cms.Engine;
-using Telerik.Cms.Engine.Configuration;
-using Telerik.Cms.Engine.Data;
 using Telerik.Cms.Engine.Data.Providers;
 using Telerik.Cms.Engine.WebControls;
 using Telerik.Cms.Web.UI;
@@ -12,7 +10,6 @@ using Telerik.Framework.Web;
 using Telerik.News.Data;
 using Nolics.ORMapper.Base;
 using Telerik.DataAccess;
-using Telerik.Cms.Engine.Data.ContentProviders;
 
 namespace Telerik.News.Data
 {
