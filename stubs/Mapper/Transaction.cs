@@ -94,15 +94,15 @@ namespace Nolics.ORMapper.Base
 					parameters += separator + "@p" + values.Count;
 					values.Add(pair.Value);
 				}
-				if(member.CurrentState == OdbObjectStates.New)
-				{
-					OdbDataProvider.Command(connection, "INSERT INTO " + map.Table + " (" + columns + ") VALUES (" + parameters + ")", values).ExecuteNonQuery();
-					return;
-				}
-				sql = "UPDATE " + map.Table + " SET (" + columns + ") = (" + parameters + ")";
+				sql = member.CurrentState == OdbObjectStates.New
+					? "INSERT INTO " + map.Table + " (" + columns + ") VALUES (" + parameters + ")"
+					: "UPDATE " + map.Table + " SET (" + columns + ") = (" + parameters + ")";
 			}
-			sql += " WHERE " + map.Key.Name + " = @p" + values.Count;
-			values.Add(save.Originals[map.Key.Name]);
+			if(member.CurrentState != OdbObjectStates.New)
+			{
+				sql += " WHERE " + map.Key.Name + " = @p" + values.Count;
+				values.Add(save.Originals[map.Key.Name]);
+			}
 			OdbDataProvider.Command(connection, sql, values).ExecuteNonQuery();
 		}
 
