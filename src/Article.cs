@@ -621,7 +621,6 @@ namespace Telerik.News.Data
 			serInfo.SetValue( "Content", this, _fld__Content, _org__Content, typeof( string ) );
 			serInfo.SetValue( "Owner", this, _fld__Owner, _org__Owner, typeof( string ) );
 			serInfo.SetValue( "Status", this, (int)_fld__Status, (int)_org__Status, typeof( int ) );
-			serInfo.SetValue( "Status", this, _fld__Status, _org__Status, typeof( int ) );
 		}
 
 		/// <summary>

@@ -44,7 +44,7 @@ namespace Nolics.ORMapper.Base
 	}
 
 	/// <summary>
-	/// The values a class writes; a column written twice keeps the last value.
+	/// The values a class writes.
 	/// </summary>
 	public class OdbSerializationSave
 	{
