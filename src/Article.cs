@@ -251,7 +251,7 @@ namespace Telerik.News.Data
 		public Article()
 		{
 			// Must run on every construction so the mapper helper can initialise this view.
-			OdbClassHelper.ContructClass((this as IOdbView));
+			OdbClassHelper.ContructClass(this);
 		}
 		/// <summary>
 		/// Primary key; the Guid is generated if it is still empty when Create runs.
