@@ -264,7 +264,7 @@ namespace Telerik.News.Data
 			if(status != null)
 			{
 				// add the status filter to the query criteria
-				articles.AndCondition("Status", QueryCondition.Eq, (ContentStatus)status);
+				articles.AndCondition("Status", QueryCondition.Eq, status);
 			}
 
 			// filter by predefined dataItem properties
@@ -331,7 +331,7 @@ namespace Telerik.News.Data
 			if(status != null)
 			{
 				// add the status filter to the query criteria
-				articles.AndCondition("Status", QueryCondition.Eq, (ContentStatus)status);
+				articles.AndCondition("Status", QueryCondition.Eq, status);
 			}
 
 			// filter by predefined dataItem properties
